@@ -1,0 +1,32 @@
+using System;
+using GoogleMobileAds.Common;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// The events that BannerView and InterstitialAd share. Each is its client's IAdListener: each
+    /// Fire call raises its event.
+    /// </summary>
+    public abstract class AdEvents : IAdListener
+    {
+        public event EventHandler<EventArgs> AdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+        public event EventHandler<EventArgs> AdOpened;
+        public event EventHandler<EventArgs> AdClosing;
+        public event EventHandler<EventArgs> AdClosed;
+        public event EventHandler<EventArgs> AdLeftApplication;
+
+        void IAdListener.FireAdLoaded() => AdLoaded?.Invoke(this, EventArgs.Empty);
+
+        void IAdListener.FireAdFailedToLoad(string message) =>
+            AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = message });
+
+        void IAdListener.FireAdOpened() => AdOpened?.Invoke(this, EventArgs.Empty);
+
+        void IAdListener.FireAdClosing() => AdClosing?.Invoke(this, EventArgs.Empty);
+
+        void IAdListener.FireAdClosed() => AdClosed?.Invoke(this, EventArgs.Empty);
+
+        void IAdListener.FireAdLeftApplication() => AdLeftApplication?.Invoke(this, EventArgs.Empty);
+    }
+}

@@ -26,8 +26,8 @@ namespace UnityEngine {
 		static bool live;
 
 		/// <summary>
-		/// Starts a new run with the level that build makes: time and PlayerPrefs begin anew.
-		/// Application.LoadLevel runs build again, keeping them.
+		/// Starts a new run: time and PlayerPrefs begin anew, and build makes the level before the
+		/// next frame. Application.LoadLevel runs build again, keeping them.
 		/// </summary>
 		public static void Load(Action build) {
 			builder = build;

@@ -115,10 +115,14 @@ public class Score : MonoBehaviour
 
     public void ShowInterstitial()
     {
-        // If the ad has not loaded yet, the restart goes ahead with no ad.
+        // If the ad has not loaded yet, it is destroyed and the restart goes ahead with no ad.
         if (this.interstitial.IsLoaded())
         {
             this.interstitial.Show();
+        }
+        else
+        {
+            this.interstitial.Destroy();
         }
       
     }

@@ -52,7 +52,7 @@ public class Move : MonoBehaviour {
             // A pick-up is worth two points on top of the tap points.
             Score.score +=2;
 
-            GameObject newtext = (GameObject)Instantiate(CollectableText);
+            GameObject newtext = Instantiate(CollectableText);
             newtext.transform.position = this.transform.position;
         }
     }

@@ -54,7 +54,7 @@ public class CameraFollow : MonoBehaviour {
 			// With deltaTime/10 at 60 fps, the camera covers about 0.17% of the remaining distance
 			// per frame, so the approach is slow and eased.
 			shouldPos = Vector3.Lerp(gameObject.transform.position, camGamePosition + offset, Time.deltaTime / 10);	
-			gameObject.transform.position = new Vector3(shouldPos.x, shouldPos.y, shouldPos.z);
+			gameObject.transform.position = shouldPos;
 
 
 			gameObject.transform.rotation = Quaternion.Euler(camGameRotationX,camGameRotationY,0);
@@ -83,7 +83,7 @@ public class CameraFollow : MonoBehaviour {
 			// Time.time passes 1 after the first second and Lerp clamps it, so from then on the
 			// camera sits exactly on player plus offset.
 			shouldPos = Vector3.Lerp(gameObject.transform.position, Player.transform.position + offset, Time.time);
-			gameObject.transform.position = new Vector3(shouldPos.x , shouldPos.y, shouldPos.z);
+			gameObject.transform.position = shouldPos;
 		}
 
 	}

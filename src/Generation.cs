@@ -126,10 +126,8 @@ public class Generation : MonoBehaviour {
         	posDiff = lastCube - playerPos;
 
 
-		Vector3 vergleich = new Vector3(createDistance,0,createDistance);
-
 		// A new run is added when the last tile is within createDistance of the player on x or z.
-		if(posDiff.x <= vergleich.x || posDiff.z <= vergleich.z) {
+		if(posDiff.x <= createDistance || posDiff.z <= createDistance) {
 		CreateCubes ();
 		}
 
@@ -147,7 +145,6 @@ public class Generation : MonoBehaviour {
 
     private void CreateSky() {
         Vector3 intPlanePos = new Vector3(0 ,-1.3f, 0 );
-        Vector3 currentPlanePos = new Vector3(Player.transform.position.x,Player.transform.position.y,Player.transform.position.z);
         // The first plane goes at lastSky, since Skystep starts at 0. Later ones step 140 on both
         // x and z, e.g. origin, then (140,-1.3,140).
         Vector3 lastPlanePos = new Vector3(lastSky.x+Skystep,intPlanePos.y,lastSky.z+Skystep);

@@ -159,13 +159,11 @@ public class Score : MonoBehaviour
     void FixedUpdate()
     {
         MoveAnimation script = Player.GetComponent<MoveAnimation>();
-        bool isinarea = script.isinplayarea;
-        float timeurt = script.timeoutofarea;
 
         text.text = "Score: " + score.ToString();
         
         // This block runs on every physics step once the run is over, not just once.
-        if (!isinarea && timeurt >= TimeToRestart)
+        if (!script.isinplayarea && script.timeoutofarea >= TimeToRestart)
         {
             // The GameOver flag is only set after this check, so the sound, particles and hiding
             // of the player happen once.

@@ -29,9 +29,9 @@ public class Generation : MonoBehaviour {
 
 	public int collectableChance;
     public int rockorgrassChance;
-    private int firstRand;
-	private int secondRand;
-	private int thirdRand;
+    private int directionRand;
+	private int lengthRand;
+	private int pickupRand;
     Destroy destroyscript;
 
 	bool firstRun = true;
@@ -223,15 +223,15 @@ public class Generation : MonoBehaviour {
 			destroyscript.fallSpeed = 1;
 			
 		// 1 extends the path along +z, 2 along +x.
-		firstRand = UnityEngine.Random.Range(1,3);
-		if(firstRand == 1) {
+		directionRand = UnityEngine.Random.Range(1,3);
+		if(directionRand == 1) {
 			// The first run always starts from the platform corner tile.
 			if(firstRun == true) {
 				lastCube = new Vector3((platformsize/2),2,(platformsize/2));
 			}
 			// Run length is 1..straightChance-1 tiles, e.g. 1 to 4 for 5.
-			secondRand = UnityEngine.Random.Range(1,straightChance);
-			for(int x = 0 ; x < secondRand; x++)
+			lengthRand = UnityEngine.Random.Range(1,straightChance);
+			for(int x = 0 ; x < lengthRand; x++)
 			{
 				
 				intPos= new Vector3 (lastCube.x,  lastCube.y, lastCube.z + Cube.transform.localScale.z);
@@ -240,11 +240,11 @@ public class Generation : MonoBehaviour {
 				// The next run and the distance check in FixedUpdate both measure from lastCube.
 				lastCube = newCube.transform.position;
 				// The pickup chance is 1 in collectableChance-1, e.g. 1 in 9 for 10.
-				thirdRand = UnityEngine.Random.Range(1,collectableChance);
+				pickupRand = UnityEngine.Random.Range(1,collectableChance);
 				firstRun = false;
 								
 
-				if(thirdRand == 1) {
+				if(pickupRand == 1) {
 					GameObject newPickUp = Instantiate (Collectable);
 					// The pickup floats above the tile by its own height plus one tile depth.
 					newPickUp.transform.position = new Vector3(intPos.x , intPos.y+ Collectable.transform.localScale.y + Cube.transform.localScale.z, intPos.z);
@@ -258,25 +258,25 @@ public class Generation : MonoBehaviour {
 		
 
 
-		if(firstRand == 2) { 
+		if(directionRand == 2) { 
 
 			if(firstRun == true) {
 				lastCube = new Vector3((platformsize/2),2,(platformsize/2));
 			}
 
-			secondRand = UnityEngine.Random.Range(1,straightChance);
-			for(int x = 0 ; x < secondRand; x++)
+			lengthRand = UnityEngine.Random.Range(1,straightChance);
+			for(int x = 0 ; x < lengthRand; x++)
 			{			
 				
 				intPos= new Vector3 (lastCube.x + Cube.transform.localScale.z,  lastCube.y, lastCube.z);
 				GameObject newCube = Instantiate(Cube);
 				newCube.transform.position = intPos;
 				lastCube = newCube.transform.position;
-				thirdRand = UnityEngine.Random.Range(1,collectableChance);
+				pickupRand = UnityEngine.Random.Range(1,collectableChance);
 				firstRun = false;	
 				
 
-				if(thirdRand == 1) {
+				if(pickupRand == 1) {
 					GameObject newPickUp = Instantiate (Collectable);
 					newPickUp.transform.position = new Vector3(intPos.x , intPos.y+ Collectable.transform.localScale.y + Cube.transform.localScale.z, intPos.z);
 				}

@@ -15,7 +15,7 @@ public class MoveAnimation : MonoBehaviour {
 
 	Animator anim;
 	Rigidbody rb;
-	Animator anim2;
+	Animator gameOverAnim;
 
 
 	public int count;
@@ -39,7 +39,7 @@ public class MoveAnimation : MonoBehaviour {
 		currentRot = gameObject.transform.rotation;
 		anim = GetComponent<Animator>();
 		rb = GetComponent<Rigidbody>();
-		anim2 = GameOverText.GetComponent<Animator>();
+		gameOverAnim = GameOverText.GetComponent<Animator>();
 		cam = GameObject.FindWithTag("MainCamera");
 		camfollowscript = cam.GetComponent<CameraFollow>();
 	}
@@ -52,7 +52,7 @@ public class MoveAnimation : MonoBehaviour {
 	
 		// Taps count only while the body is kinematic, GameOver is false and the camera intro has
 		// finished.
-		if(Input.GetMouseButtonDown(0) && rb.isKinematic == true && anim2.GetBool("GameOver") == false && camready == true) {
+		if(Input.GetMouseButtonDown(0) && rb.isKinematic == true && gameOverAnim.GetBool("GameOver") == false && camready == true) {
 			
 
 			// currentPos starts as the spawn position, so the first tap heads +z unless the spawn
@@ -72,7 +72,7 @@ public class MoveAnimation : MonoBehaviour {
 			walking = true;
 		}
 
-		if(anim2.GetBool("GameOver") == true) {
+		if(gameOverAnim.GetBool("GameOver") == true) {
 			walking = false;
 		}
 
@@ -149,14 +149,14 @@ public class MoveAnimation : MonoBehaviour {
 
 	}
 	void Raycasting() {
-		Vector3 forward = gameObject.transform.TransformDirection(Vector3.down);
+		Vector3 down = gameObject.transform.TransformDirection(Vector3.down);
 	    	RaycastHit hit = new RaycastHit();
 		Vector3 offset = new Vector3(0,1,0);
 
-        	Debug.DrawRay(gameObject.transform.localPosition + offset, forward);
+        	Debug.DrawRay(gameObject.transform.localPosition + offset, down);
         	// The ray starts one unit up and reaches 10 down. A hit on anything but Terrain leaves
         	// isinplayarea unchanged.
-        	if (Physics.Raycast(gameObject.transform.localPosition + offset, forward, out hit, 10)) {
+        	if (Physics.Raycast(gameObject.transform.localPosition + offset, down, out hit, 10)) {
             		if (hit.transform.tag == "Terrain") {
                 	isinplayarea = true;
             	}

@@ -30,8 +30,8 @@ public class Score : MonoBehaviour
     private InterstitialAd interstitial;
     private AdRequest request;
 
-    Animator anim;
-    Animator anim2;
+    Animator gameOverAnim;
+    Animator playerAnim;
     AudioSource gameoveraudiosource;
     public AudioClip gameoveraudio;
     ParticleSystem particles;
@@ -148,8 +148,8 @@ public class Score : MonoBehaviour
 
         RequestInterstitial();
         rb = Player.GetComponent<Rigidbody>();
-        anim = gameOverText.GetComponent<Animator>();
-        anim2 = Player.GetComponent<Animator>();
+        gameOverAnim = gameOverText.GetComponent<Animator>();
+        playerAnim = Player.GetComponent<Animator>();
         gameoveraudiosource = GetComponent<AudioSource>();
         particles = Player.GetComponentInChildren<ParticleSystem>();
         PlayerMeshes = Player.GetComponentsInChildren<SkinnedMeshRenderer>();
@@ -167,7 +167,7 @@ public class Score : MonoBehaviour
         {
             // The GameOver flag is only set after this check, so the sound, particles and hiding
             // of the player happen once.
-            if(!anim.GetBool("GameOver"))
+            if(!gameOverAnim.GetBool("GameOver"))
             {
                 gameoveraudiosource.PlayOneShot(gameoveraudio);
                 particles.Play();
@@ -180,7 +180,7 @@ public class Score : MonoBehaviour
                     mr.enabled = false;
                 }
             }
-            anim.SetBool("GameOver", true);
+            gameOverAnim.SetBool("GameOver", true);
             gameOverText.text = "GAME OVER";
             gameOverScoreText.text = "Score: " + score.ToString();
             // Uses >= so an equal score is written again, which leaves the stored value the same.
@@ -197,10 +197,10 @@ public class Score : MonoBehaviour
             rb.isKinematic = false;
             rb.useGravity = true;
 
-            anim2.SetBool("IsWalking", false);
+            playerAnim.SetBool("IsWalking", false);
             // Once the player has dropped to y 0 or below, it is pinned in place, unless the
             // restart slide-back has started.
-            if (Player.transform.position.y<=0 && !anim.GetBool("SlideBack"))
+            if (Player.transform.position.y<=0 && !gameOverAnim.GetBool("SlideBack"))
             {
                 rb.isKinematic = true;
                 rb.useGravity = false;

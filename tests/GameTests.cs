@@ -11,8 +11,8 @@ using Xunit;
 // The engine's loop is one for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, each on the example's level with a fixed seed, driven as the example drives it.</summary>
-public class JobTests {
+/// <summary>One test for each part of the game, each on the example's level with a fixed seed, driven as the example drives it.</summary>
+public class GameTests {
 
 	static GameObject Player => Level.Score.Player;
 	static MoveAnimation Walker => Player.GetComponent<MoveAnimation>();

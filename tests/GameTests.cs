@@ -263,7 +263,7 @@ public class GameTests {
 		Assert.Equal(new[] { "HandleAdLoaded event received. @1", "HandleInterstitialLoaded event received. @1" }, printed);
 
 		object banner = typeof(Generation).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Level.Generation);
-		IGoogleMobileAdsInterstitialClient client = (IGoogleMobileAdsInterstitialClient)banner.GetType().GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(banner);
+		BlankAdClient client = (BlankAdClient)banner.GetType().GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(banner);
 		Assert.True(client.IsLoaded());
 		((IAdListener)banner).FireAdOpened();
 		Assert.Equal(0, Time.timeScale);
